@@ -140,8 +140,6 @@ namespace UnityEngine
     {
         static System.Random rng = new();
 
-        public static void InitState(int seed) => rng = new System.Random(seed);
-
         public static float Range(float min, float max) => min + rng.NextSingle() * (max - min);
     }
 

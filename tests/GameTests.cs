@@ -8,7 +8,6 @@ public class GameTests
 
     static Gamemanager Play(bool pick = true)
     {
-        Random.InitState(1);
         Input.held = false;
         AudioSource.played.Clear();
         Monetization.shown.Clear();
@@ -35,7 +34,7 @@ public class GameTests
 
     static void Hit(string name)
     {
-        At("bubble").position = At(name).position;
+        At("shark").position = At("bubble").position = At(name).position;
         Run(1);
     }
 
