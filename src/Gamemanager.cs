@@ -143,7 +143,7 @@ public class Gamemanager : MonoBehaviour
         // takes to load.
         while (!Monetization.IsReady(placementId))
         {
-            yield return new WaitForSeconds(0.25f);
+            yield return new WaitForSecondsRealtime(0.25f);
         }
 
         ShowAdPlacementContent ad = null;

@@ -7,7 +7,7 @@ namespace UnityEngine.Monetization
     public static class Monetization
     {
         public static List<string> shown = new();
-        static bool initialized;
+        public static bool initialized;
 
         public static void Initialize(string gameId, bool testMode) => initialized = true;
 

@@ -88,11 +88,11 @@ namespace UnityEngine
         }
     }
 
-    public class WaitForSeconds
+    public class WaitForSecondsRealtime
     {
         public float seconds;
 
-        public WaitForSeconds(float seconds) => this.seconds = seconds;
+        public WaitForSecondsRealtime(float seconds) => this.seconds = seconds;
     }
 
     // Each frame lasts 1/60 s.
@@ -189,7 +189,7 @@ namespace UnityEngine
             Triggers();
             foreach (IEnumerator routine in routines.ToList())
             {
-                if (!(routine.Current is WaitForSeconds wait && (wait.seconds -= Time.deltaTime) > 0))
+                if (!(routine.Current is WaitForSecondsRealtime wait && (wait.seconds -= 1f / 60) > 0))
                 {
                     routines.Remove(routine);
                     Resume(routine);

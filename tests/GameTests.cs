@@ -156,7 +156,10 @@ public class GameTests
         Gamemanager gm = Play();
         gm.currscore = 5;
         gm.live = 0;
+        Monetization.initialized = false;
         Run(100);
+        Monetization.initialized = true;
+        Run(20);
         Assert.Equal(saved, PlayerPrefs.GetInt("record", 0));
         Assert.Equal(text, gm.Gover.text);
         Assert.True(gm.Gover.enabled);
