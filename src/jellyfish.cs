@@ -33,9 +33,9 @@ public class jellyfish : MonoBehaviour
             Gm.currscore++;
             // A random scale between 0.5 and 2 and a spawn height of 5 to 15 vary the size and
             // timing.
-            float index = Random.Range(.5f, 2f);
+            float scale = Random.Range(.5f, 2f);
             transform.position = new Vector3(transform.position.x, Random.Range(5f,15f));
-            transform.localScale = new Vector3 (index, index, 1);
+            transform.localScale = new Vector3 (scale, scale, 1);
             eat.Play();
         }
     }
