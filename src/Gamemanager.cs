@@ -11,7 +11,7 @@ using UnityEngine.Monetization;
 /// </summary>
 public class Gamemanager : MonoBehaviour
 {
-    private GameObject player, enemy, child, son,bubble;
+    private GameObject player, enemy, daughter, son,bubble;
     private bool ene_moviment = true, eneshoot=false;
     private float ene_vel = 0.05f;
     private float pos_shot;
@@ -33,7 +33,7 @@ public class Gamemanager : MonoBehaviour
         player = GameObject.Find("family");
         enemy = GameObject.Find("shark");
         bubble = GameObject.Find("bubble");
-        child = GameObject.Find("daug");
+        daughter = GameObject.Find("daug");
         son = GameObject.Find("son");
         // Time stays frozen until a Menu button sets timeScale back to 1.
         Record = PlayerPrefs.GetInt("record", 0);
@@ -49,9 +49,9 @@ public class Gamemanager : MonoBehaviour
         {
             son.transform.position = Vector3.MoveTowards(son.transform.position,new Vector3 (player.transform.position.x + 2, player.transform.position.y - 2), 3* Time.deltaTime);
         }
-        if (child)
+        if (daughter)
         {
-            child.transform.position = Vector3.MoveTowards(child.transform.position, new Vector3(player.transform.position.x - 2, player.transform.position.y - 2), 1 * Time.deltaTime);
+            daughter.transform.position = Vector3.MoveTowards(daughter.transform.position, new Vector3(player.transform.position.x - 2, player.transform.position.y - 2), 1 * Time.deltaTime);
 
         }
         // Restart needs a release after lives hit zero, so the press that ended the game cannot

@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class blubble : MonoBehaviour
 {
-    private GameObject son, child;
+    private GameObject son, daughter;
     private Gamemanager gm;
     public AudioSource urto;
 
     void Start()
     {
         gm = GameObject.Find("Main Camera").GetComponent<Gamemanager>();
-        child = GameObject.Find("daug");
+        daughter = GameObject.Find("daug");
         son = GameObject.Find("son");
         urto = GetComponent<AudioSource>();
     }
@@ -45,7 +45,7 @@ public class blubble : MonoBehaviour
         else if (other.name == "daug")
         {
 
-            Destroy(child);
+            Destroy(daughter);
             gm.live -= 1;
             if(gm.currscore >= 10)
             {
