@@ -20,7 +20,7 @@ public class Gamemanager : MonoBehaviour
     public int Record;
     public Text ScoreT;
     public Text Gover;
-    private bool gimover, testMode = false;
+    private bool canRestart, testMode = false;
     private bool adShown;
     private string gameId = "YOUR_GAME_ID";
     public string placementId = "LevelComplete";
@@ -58,12 +58,12 @@ public class Gamemanager : MonoBehaviour
         // reload the scene at once.
         if (Input.GetMouseButtonUp(0) && live==0)
         {
-            gimover = true;
+            canRestart = true;
         }
 
         if (Input.GetMouseButton(0))
         {
-            if  (live == 0 && gimover)
+            if  (live == 0 && canRestart)
             {
                 SceneManager.LoadScene(0);
             }
