@@ -12,7 +12,7 @@ using UnityEngine.Monetization;
 public class Gamemanager : MonoBehaviour
 {
     private GameObject player, enemy, daughter, son,bubble;
-    private bool ene_moviment = true, eneshoot=false;
+    private bool ene_up = true, eneshoot=false;
     private float ene_vel = 0.05f;
     private float pos_shot;
     public int currscore;
@@ -71,14 +71,14 @@ public class Gamemanager : MonoBehaviour
             Vector3 objPosition = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane));
             player.transform.position = Vector3.MoveTowards(player.transform.position, new Vector3(objPosition.x, objPosition.y), vell);
         }
-        if (ene_moviment)
+        if (ene_up)
         {
             // The shark bounces between y = 3 and y = -3 at a fixed step per frame, so its speed
             // follows the frame rate.
             enemy.transform.position = Vector3.MoveTowards(enemy.transform.position, new Vector3(enemy.transform.position.x, 3), ene_vel);
             if (enemy.transform.position.y >= 3)
             {
-                ene_moviment = false;
+                ene_up = false;
             }
         }
         else
@@ -86,7 +86,7 @@ public class Gamemanager : MonoBehaviour
             enemy.transform.position = Vector3.MoveTowards(enemy.transform.position, new Vector3(enemy.transform.position.x, -3), ene_vel);
             if(enemy.transform.position.y <= -3)
             {
-                ene_moviment = true;
+                ene_up = true;
             }
         }
         if (eneshoot == false)
