@@ -102,7 +102,7 @@ public class Gamemanager : MonoBehaviour
         }
         else
         {
-            bubble.transform.position = Vector3.MoveTowards(bubble.transform.position, new Vector3(-10, bubble.transform.position.y), (Random.Range(1f, 20f)) * Time.deltaTime);
+            bubble.transform.position = Vector3.MoveTowards(bubble.transform.position, new Vector3(-10, bubble.transform.position.y), Random.Range(1f, 20f) * Time.deltaTime);
         }
         // Past x = -9 the bubble counts as spent and may be fired again from the shark.
         if (bubble.transform.position.x < -9f)
