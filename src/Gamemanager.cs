@@ -146,8 +146,7 @@ public class Gamemanager : MonoBehaviour
             yield return new WaitForSecondsRealtime(0.25f);
         }
 
-        ShowAdPlacementContent ad = null;
-        ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
+        ShowAdPlacementContent ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
 
         if (ad != null)
         {
